@@ -1007,7 +1007,7 @@ namespace GameControler.XmlRpcInterface
         ///		<parameter="_StartIndex"> the index where it start </parameter>
 		///		<return> information of the classification </return>
         /// </xmlrpc>
-        [XmlRpcMethod] int GetCurrentRanking(int _Count, int _StartIndex);
+        [XmlRpcMethod] SPlayerRanking[] GetCurrentRanking(int _Count, int _StartIndex);
 
         /// <summary>
         /// Method to start the serveur in LAN
