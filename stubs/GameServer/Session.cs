@@ -372,28 +372,24 @@ namespace GameServer
         public bool ChooseNextChallenge(string _Filename) => Choose(_Filename, 0);
         public int ChooseNextChallengeList(string[] _Filenames) => Each(_Filenames, Choose);
         public bool WriteFile(string _FileName, byte[] _Data) => Done(() => File.WriteAllBytes(Path.Combine(S.Tracks, _FileName), _Data));
-        string[] MatchSettings(string file) => Lines(Path.Combine(S.Tracks, file));
+        /// <summary>Applies the challenges of a match settings file; gives how many failed.</summary>
+        int Failed(string file, Func<string[], int> apply)
+        {
+            string[] files = Lines(Path.Combine(S.Tracks, file));
+            return files.Length - apply(files);
+        }
         public int SaveMatchSettings(string _Filename)
         {
             File.WriteAllLines(Path.Combine(S.Tracks, _Filename), S.Challenges);
             return 0;
         }
-        public int LoadMatchSettings(string _Filename)
+        public int LoadMatchSettings(string _Filename) => Failed(_Filename, files =>
         {
-            string[] files = MatchSettings(_Filename);
             S.Challenges.Clear();
             S.Current = 0;
-            return files.Length - AddChallengeList(files);
-        }
-        public int AppendPlaylistFromMatchSettings(string _Filename)
-        {
-            string[] files = MatchSettings(_Filename);
-            return files.Length - AddChallengeList(files);
-        }
-        public int InsertPlaylistFromMatchSettings(string _Filename)
-        {
-            string[] files = MatchSettings(_Filename);
-            return files.Length - InsertChallengeList(files);
-        }
+            return AddChallengeList(files);
+        });
+        public int AppendPlaylistFromMatchSettings(string _Filename) => Failed(_Filename, AddChallengeList);
+        public int InsertPlaylistFromMatchSettings(string _Filename) => Failed(_Filename, InsertChallengeList);
     }
 }
