@@ -282,7 +282,7 @@ namespace GameServer
         public string GetServerPasswordForSpectator() => S.Options.PasswordForSpectator;
         public bool SetMaxPlayers(int _MaxPlayer) => Done(() => S.Options.NextMaxPlayers = _MaxPlayer);
         public SValuePair GetMaxPlayers() => Pair(S.Options.CurrentMaxPlayers, S.Options.NextMaxPlayers);
-        public bool SetMaxSpectators(int _MaxPlayer) => Done(() => S.Options.NextMaxSpectators = _MaxPlayer);
+        public bool SetMaxSpectators(int _MaxSpectators) => Done(() => S.Options.NextMaxSpectators = _MaxSpectators);
         public SValuePair GetMaxSpectators() => Pair(S.Options.CurrentMaxSpectators, S.Options.NextMaxSpectators);
         public bool SetLadderMode(int _Mode) => Done(() => S.Options.NextLadderMode = _Mode);
         public SValuePair GetLadderMode() => Pair(S.Options.CurrentLadderMode, S.Options.NextLadderMode);

@@ -422,10 +422,10 @@ namespace GameControler.XmlRpcInterface
         /// Method to modify the number max of spectator
         /// </summary>
         /// <xmlrpc: methodName="SetMaxSpectators">
-        ///     <parameter="_MaxPlayer"> the maximum number of spectator in game </parameter>
+        ///     <parameter="_MaxSpectators"> the maximum number of spectator in game </parameter>
 		///		<return> True if the change is done</return>
         /// </xmlrpc>
-        [XmlRpcMethod] bool SetMaxSpectators(int _MaxPlayer);
+        [XmlRpcMethod] bool SetMaxSpectators(int _MaxSpectators);
 
         /// <summary>
         /// Method to recover the max number of spectator in game
