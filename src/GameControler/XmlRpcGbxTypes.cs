@@ -69,7 +69,7 @@ namespace GameControler
         public bool 		    IsSpectator;             // Is the player in spectator mode ?
         public bool 			IsInOfficialMode;        // True if the player connect in official mode (no specific script settings allowed)
         /// <summary>
-        /// When this is false the player is not listed, which is what the existing comment says.
+        /// When this is false the player is not listed.
         /// </summary>
         public bool			    HasJoinMatch;            // True if the player has already join a match (player not listed if false)
         public SPackDescInfo    Avatar;                  // Infos about avatar
@@ -87,7 +87,7 @@ namespace GameControler
     {
         public string	Login;
         /// <summary>
-        /// The value combines the login and the IP address, as the existing comment says.
+        /// The value combines the login and the IP address.
         /// </summary>
         public string   ClientName;   // Login+ipaddress
         public string   IPAddress;
@@ -122,8 +122,8 @@ namespace GameControler
         public string       NickName;        // Nickname
         public int          PlayerId;        // PlayerId
         /// <summary>
-        /// A value above -1 means the player is on a team. Per the existing comment, the server can
-        /// still fill this in when teams are disabled.
+        /// A value above -1 means the player is on a team. The server can still fill this in when
+        /// teams are disabled.
         /// </summary>
         public int			TeamId;          // TeamId (> -1 == Team en mode team) (Even if teams are disabled in RestartChallenge! Because otherwise the GUI is awkward.)
         public bool         IsSpectator;     // true if the player is in spectator mode
