@@ -6,7 +6,7 @@ using static GameControler.Tests.Server;
 
 namespace GameControler.Tests
 {
-    /// <summary>Jobs 14 to 16: the challenge list, uploading a file, match settings.</summary>
+    /// <summary>The challenge list, uploading a file, match settings.</summary>
     public class ChallengeTests
     {
         static string[] Names(GameboxRemote remote)

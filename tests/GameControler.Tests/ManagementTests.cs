@@ -5,7 +5,7 @@ using static GameControler.Tests.Server;
 
 namespace GameControler.Tests
 {
-    /// <summary>Jobs 5 and 7 to 11: chat commands, votes, in-game notices, players, kick and ban,
+    /// <summary>Chat commands, votes, in-game notices, players, kick and ban,
     /// black and guest lists.</summary>
     public class ManagementTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GameControler.Tests
 {
-    /// <summary>Job 18: the example signs in and lists the players; a wrong password is a fault.</summary>
+    /// <summary>The example signs in and lists the players; a wrong password is a fault.</summary>
     public class PlayerListTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using static GameControler.Tests.Server;
 
 namespace GameControler.Tests
 {
-    /// <summary>Jobs 1 to 4 and 6: signing in, the server's facts, running it, chat and callbacks.</summary>
+    /// <summary>Signing in, the server's facts, running it, chat and callbacks.</summary>
     public class ServerTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameControler.Tests
 {
-    /// <summary>Jobs 12 and 13: server options and game settings, each set for the next challenge.</summary>
+    /// <summary>Server options and game settings, each set for the next challenge.</summary>
     public class SettingsTests
     {
         static void AssertPair(int current, int next, SValuePair pair)
